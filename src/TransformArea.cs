@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class TransformArea : MonoBehaviour
+{
+    public ParticleSystem Particle;
+    public bool Graveyard;
+    public bool HouseLot;
+    public bool Field;
+
+    private GameObject Player;
+    private PlayerMovement PlayerScript;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Player = GameObject.Find("Player");
+        PlayerScript = Player.GetComponent<PlayerMovement>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// While any collider stays in the trigger, each E press flips the player's gravestone form.
+    /// PlayerMovement's graveyard bounds also rewrite that flag every frame.
+    /// </summary>
+    private void OnTriggerStay2D(Collider2D collision)
+    {
+        if (Input.GetKeyDown(KeyCode.E))
+        {
+            PlayerScript.Gravestone = !PlayerScript.Gravestone;
+        }
+    }
+
+}
