@@ -143,7 +143,8 @@ public class PlayerMovement : MonoBehaviour
 
                 // C uses GetKeyDown, so it crouches for a single frame, while S and LeftControl
                 // hold it. Speed is overwritten every frame: 2 crouched, 5 otherwise.
-                if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.LeftControl) || Input.GetKeyDown(KeyCode.C))
+                // On mobile, StartCrouch holds it until StopCrouch.
+                if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.LeftControl) || Input.GetKeyDown(KeyCode.C) || usingMobile && Anim.GetBool("isCrouching"))
                 {
                     if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.A) || isRunningMoblie == true)
                     {
