@@ -304,18 +304,15 @@ public class LevelTests : Play
         Assert.True(CanvasBool("isPaused"));
         Assert.False(Shown("MobileButtons"));
 
-        Run("click Manager Options");
-        Assert.True(Shown("OptionsMenu"));
-        Assert.False(Shown("MainPauseMenu"));
-        Run("click Manager Controls");
-        Assert.True(Shown("Controls"));
-        Assert.False(Shown("OptionsMenu"));
-        Run("click Manager BackOptionsMenu");
-        Assert.True(Shown("MainPauseMenu"));
+        string[] panels = { "MainPauseMenu", "OptionsMenu", "Controls" };
+        foreach ((string button, string panel) in new[] { ("Options", "OptionsMenu"), ("Controls", "Controls"), ("BackOptionsMenu", "MainPauseMenu") })
+        {
+            Run("click Manager " + button);
+            Assert.Equal(new[] { panel }, ShownOf(panels));
+        }
         Run("click Manager Options", "Escape 1");
         Assert.False(CanvasBool("isPaused"));
-        Assert.True(Shown("MainPauseMenu"));
-        Assert.False(Shown("OptionsMenu"));
+        Assert.Equal(new[] { "MainPauseMenu" }, ShownOf(panels));
         Run("click Manager SwitchPause");
         Assert.True(CanvasBool("isPaused"));
         Run("click Manager Resume", "D 12");

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -10,22 +9,17 @@ public class MenuTests : Play
 {
     static readonly string[] Panels = { "MainButtons", "OptionsMenu", "CreditsMenu", "Controls", "PlaySelect" };
 
-    static string[] ShownPanels()
-    {
-        return Panels.Where(Shown).ToArray();
-    }
-
     [Fact]
     public void M1_EachButtonShowsExactlyItsPanel()
     {
-        Assert.Equal(new[] { "MainButtons" }, ShownPanels());
+        Assert.Equal(new[] { "MainButtons" }, ShownOf(Panels));
         foreach ((string button, string panel) in new[] { ("Options", "OptionsMenu"), ("Credits", "CreditsMenu"), ("Controls1", "Controls"), ("PlaySelect1", "PlaySelect") })
         {
             Run("click MainMenu " + button);
-            Assert.Equal(new[] { panel }, ShownPanels());
+            Assert.Equal(new[] { panel }, ShownOf(Panels));
         }
         Run("click MainMenu MainButtonsVoid");
-        Assert.Equal(new[] { "MainButtons" }, ShownPanels());
+        Assert.Equal(new[] { "MainButtons" }, ShownOf(Panels));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,11 @@ public abstract class Play : IDisposable
     protected static bool Shown(string name)
     {
         return GameObject.Find(name) != null;
+    }
+
+    protected static string[] ShownOf(params string[] names)
+    {
+        return names.Where(Shown).ToArray();
     }
 
     protected static PlayerMovement Player
