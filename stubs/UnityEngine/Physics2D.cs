@@ -4,7 +4,6 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force,
         Impulse
     }
 
@@ -21,12 +20,11 @@ namespace UnityEngine
         public RigidbodyConstraints2D constraints;
 
         /// <summary>
-        /// The body's mass is 1, so an impulse adds to the velocity as it is.
+        /// Only impulses: the body's mass is 1, so the force adds to the velocity as it is.
         /// </summary>
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            float scale = mode == ForceMode2D.Impulse ? 1f : Time.deltaTime;
-            velocity = new Vector2(velocity.x + force.x * scale, velocity.y + force.y * scale);
+            velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
         }
     }
 
