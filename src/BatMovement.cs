@@ -25,8 +25,9 @@ public class BatMovement : MonoBehaviour
         Player = GameObject.Find("Player");
 
 
+        MinX = Player.transform.position.x - MaxDistanceFromPlayer;
+        MaxX = Player.transform.position.x + MaxDistanceFromPlayer;
         YValue = Random.Range(MaxY, MinY);
-        // MaxX and MinX are still 0 here because Update has not run yet, so the first x is 0.
         XValue = Random.Range(MaxX, MinX);
         FollowingPoint.transform.position = new Vector3(XValue, YValue, 0);
 

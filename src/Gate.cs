@@ -11,6 +11,7 @@ public class Gate : MonoBehaviour
     Manager ManagerScript;
 
     public bool usingMobile;
+    bool isAtGate;
 
     // Start is called before the first frame update
     void Start()
@@ -25,15 +26,23 @@ public class Gate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // Read here, not in the physics callback, so each key-down is seen once on its frame.
+        if (isAtGate && ManagerScript.HasKey && Input.GetKeyDown(KeyCode.E))
+        {
+            GateDisappear.Play();
+            GateMesh.SetActive(false);
+            // EndGame guards itself, so repeated calls while standing here add the win bonus
+            // only once.
+            ManagerScript.EndGame();
+        }
     }
 
     /// <summary>
-    /// On desktop the prompt text updates for any collider staying inside, not only the player.
+    /// On desktop the prompt text updates while the player stays inside.
     /// </summary>
     void OnTriggerStay2D(Collider2D collision)
     {
-        if (!usingMobile)
+        if (!usingMobile && collision.name == "Player")
         {
             if (ManagerScript.HasKey)
             {
@@ -47,16 +56,7 @@ public class Gate : MonoBehaviour
                 NoKeyText.SetActive(true);
             }
 
-            // GetKeyDown inside OnTriggerStay2D only fires when a physics step runs on the frame
-            // the key went down.
-            if (collision.name == "Player" && ManagerScript.HasKey && Input.GetKeyDown(KeyCode.E))
-            {
-                GateDisappear.Play();
-                GateMesh.SetActive(false);
-                // EndGame guards itself, so repeated calls while standing here add the win bonus
-                // only once.
-                ManagerScript.EndGame();
-            }
+            isAtGate = true;
         }
 
         else if (collision.name == "Player" && ManagerScript.HasKey)
@@ -69,10 +69,11 @@ public class Gate : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collision)
     {
-        if (!usingMobile)
+        if (!usingMobile && collision.name == "Player")
         {
             NoKeyText.SetActive(false);
             EscapeText.SetActive(false);
+            isAtGate = false;
         }
 
         

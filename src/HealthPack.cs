@@ -25,8 +25,7 @@ public class HealthPack : MonoBehaviour
     {
         if (collision.name == "Player")
         {
-            // Exactly 97 passes both checks: it becomes 100 here, then the next check is false
-            // since it is no longer under 100.
+            // Up to 97 the pack adds HeathGained, so exactly 97 becomes 100.
             if (PlayerScript.Health <= 97)
             {
                 PlayerScript.Health += HeathGained;
@@ -35,7 +34,7 @@ public class HealthPack : MonoBehaviour
 
             // Covers health above 97, e.g. 98.5 is set to 100 instead of going to 101.5; at 100 or
             // more the pack stays.
-            if (PlayerScript.Health >= 97 && PlayerScript.Health < 100)
+            else if (PlayerScript.Health >= 97 && PlayerScript.Health < 100)
             {
                 PlayerScript.Health = 100;
                 Destroy(gameObject);

@@ -32,7 +32,7 @@ public class KeyBox : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // isInBox is set only by the player entering but cleared by any collider leaving.
+        // isInBox is set by the player entering and cleared by the player leaving.
         if(isInBox)
         {
             if (usingMobile)
@@ -85,11 +85,14 @@ public class KeyBox : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collision)
     {
-        OpenBoxText.SetActive(false);
-        GrabKeyText.SetActive(false);
-        // isOpening is never cleared here, so both animator bools can be true after leaving.
-        KeyAnim.SetBool("isClosing", true);
-        isInBox = false;
+        if (collision.name == "Player")
+        {
+            OpenBoxText.SetActive(false);
+            GrabKeyText.SetActive(false);
+            // isOpening is never cleared here, so both animator bools can be true after leaving.
+            KeyAnim.SetBool("isClosing", true);
+            isInBox = false;
+        }
     }
 
     void GrabKey()

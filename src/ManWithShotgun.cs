@@ -206,6 +206,7 @@ public class ManWithShotgun : MonoBehaviour
         if (collision.transform.name == "Player" && PlayerScript.isAttacking && !isDead)
         {
             Anim.SetBool("isDead", true);
+            ExplinationMark.SetActive(false);
             BC.enabled = false;
             CC.enabled = false;
 

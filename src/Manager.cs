@@ -69,7 +69,7 @@ public class Manager : MonoBehaviour
         PlayerScript = Player.GetComponent<PlayerMovement>();
         PauseMenu = GetComponent<PauseMenu>();
         // Starts the once-per-second timer chain, which stops for good after death or a win.
-        ReturnTime();
+        StartCoroutine(AddTime());
     }
 
     // Update is called once per frame

@@ -38,7 +38,7 @@ public class MonsterClub : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (MonsterScript.HasDied == false)
+        if (collision.name == "Player" && MonsterScript.HasDied == false)
         {
             // Each entry removes half of DamageGivin, so 15 costs 7.5 health. There is no
             // cooldown, so every new entry hits again.

@@ -344,7 +344,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void Jumping()
     {
-        if (isJumping == false)
+        if (isJumping == false && isDead == false && Gravestone == false && PauseMenuSciprt.isPaused == false)
         {
             RB.AddForce(new Vector2(0, JumpSpeed), ForceMode2D.Impulse);
             Anim.SetBool("RunToJump", true);

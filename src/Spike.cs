@@ -27,14 +27,17 @@ public class Spike : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Any collider entering the trigger costs the player 12 health. From 100, eight hits leave
-        // 4 and the ninth reaches -8, so the player dies.
-        PlayerScript.Health -= 12f;
+        if (collision.name == "Player")
+        {
+            // Each entry of the player costs 12 health. From 100, eight hits leave 4 and the
+            // ninth reaches -8, so the player dies.
+            PlayerScript.Health -= 12f;
 
-        DamageAnim.SetBool("isTakingDamage", true);
+            DamageAnim.SetBool("isTakingDamage", true);
 
-        // The Canvas damage flash is cleared after 0.5 s; overlapping hits share the one bool.
-        StartCoroutine(StopAnim());
+            // The Canvas damage flash is cleared after 0.5 s; overlapping hits share the one bool.
+            StartCoroutine(StopAnim());
+        }
     }
 
     IEnumerator StopAnim()

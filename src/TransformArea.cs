@@ -9,6 +9,7 @@ public class TransformArea : MonoBehaviour
 
     private GameObject Player;
     private PlayerMovement PlayerScript;
+    private bool isInArea;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,18 +20,29 @@ public class TransformArea : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        if (isInArea && Input.GetKeyDown(KeyCode.E))
+        {
+            PlayerScript.Gravestone = !PlayerScript.Gravestone;
+        }
     }
 
     /// <summary>
-    /// While any collider stays in the trigger, each E press flips the player's gravestone form.
+    /// While the player stays in the trigger, each E press flips the player's gravestone form.
     /// PlayerMovement's graveyard bounds also rewrite that flag every frame.
     /// </summary>
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (Input.GetKeyDown(KeyCode.E))
+        if (collision.name == "Player")
         {
-            PlayerScript.Gravestone = !PlayerScript.Gravestone;
+            isInArea = true;
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.name == "Player")
+        {
+            isInArea = false;
         }
     }
 

@@ -106,7 +106,8 @@ public class LevelTests : Play
         Assert.True(Shown("Body"));
 
         WalkTo(14);
-        Run("E 1");
+        DropStone(14.5f);
+        Run("- 1", "E 1");
         Assert.True(Player.Gravestone);
         Run("E 1");
         Assert.False(Player.Gravestone);
@@ -130,6 +131,9 @@ public class LevelTests : Play
     public void L7_ZombieClubHurtsAndAttacksKillIt()
     {
         Monster monster = Find<Monster>("Monster");
+        DropStone(25.2f);
+        Run("- 2");
+        Assert.Equal(100f, Player.Health);
         Until(() => Player.Health < 100, "D");
         Assert.Equal(92.5f, Player.Health);
         Assert.True(CanvasBool("isTakingDamage"));
@@ -184,6 +188,9 @@ public class LevelTests : Play
     [Fact]
     public void L10_SpikeHurtsAndHealthPackHeals()
     {
+        DropStone(48);
+        Run("- 2");
+        Assert.Equal(100f, Player.Health);
         WalkTo(46);
         float health = Player.Health;
         WalkTo(48);
@@ -245,8 +252,8 @@ public class LevelTests : Play
     public void L13_ScoreClockAndHighScoreKeptPerDifficulty()
     {
         Run("- 61");
-        Assert.Equal("Time Alive: 00:02", Label("TimeAlive"));
-        Run("- 3420");
+        Assert.Equal("Time Alive: 00:01", Label("TimeAlive"));
+        Run("- 3480");
         Assert.Equal("Time Alive: 00:59", Label("TimeAlive"));
         Run("- 60");
         Assert.Equal("Time Alive: 01:00", Label("TimeAlive"));

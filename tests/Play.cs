@@ -78,6 +78,17 @@ public abstract class Play : IDisposable
         Assert.True(done());
     }
 
+    /// <summary>
+    /// Puts a loose stone, a body that is not the player, on the ground at x.
+    /// </summary>
+    protected static void DropStone(float x)
+    {
+        GameObject stone = new GameObject("Stone");
+        stone.transform.position = new Vector3(x, -3.5f, 0);
+        stone.AddComponent<Rigidbody2D>();
+        stone.AddComponent<BoxCollider2D>();
+    }
+
     protected void WalkTo(float x)
     {
         Until(() => X >= x, "D");
