@@ -32,7 +32,7 @@ public class ManWithShotgun : MonoBehaviour
     CircleCollider2D CC;
     GameObject Manager;
     Manager ManagerScript;
-    PauseMenu PauseMenuSciprt;
+    PauseMenu PauseMenuScript;
 
     void Start()
     {
@@ -47,14 +47,14 @@ public class ManWithShotgun : MonoBehaviour
         ManagerScript = Manager.GetComponent<Manager>();
         BC = GetComponent<BoxCollider2D>();
         CC = GetComponent<CircleCollider2D>();
-        PauseMenuSciprt = Manager.GetComponent<PauseMenu>();
+        PauseMenuScript = Manager.GetComponent<PauseMenu>();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Movement speed is zeroed while paused, as position changes here use it.
-        if(PauseMenuSciprt.isPaused)
+        if(PauseMenuScript.isPaused)
         {
             Speed = 0;
         }

@@ -32,7 +32,7 @@ public class Manager : MonoBehaviour
     public GameObject NightObjects;
     public GameObject DayObjects;
     public GameObject Enviromant;
-    Animator EnviromentAnim;
+    Animator EnvironmentAnim;
     public Slider HealthValue;
 
     public float TimeUntilStop = 2f;
@@ -44,7 +44,7 @@ public class Manager : MonoBehaviour
     public bool HasKey;
     bool EndedGame;
 
-    float TimeMinutues;
+    float TimeMinutes;
     float TimeSeconds;
     string TimeMinutesString;
     string TimeSecondsString;
@@ -60,12 +60,12 @@ public class Manager : MonoBehaviour
         WinCanvas.SetActive(false);
         EndedGame = false;
         Score = 0;
-        TimeMinutues = 0;
+        TimeMinutes = 0;
         TimeSeconds = 0;
         // Resets timeScale on load, since a paused scene may have set it to 0 before a restart.
         Time.timeScale = 1f;
         Player = GameObject.Find("Player");
-        EnviromentAnim = Enviromant.GetComponent<Animator>();
+        EnvironmentAnim = Enviromant.GetComponent<Animator>();
         PlayerScript = Player.GetComponent<PlayerMovement>();
         PauseMenu = GetComponent<PauseMenu>();
         // Starts the once-per-second timer chain, which stops for good after death or a win.
@@ -116,7 +116,7 @@ public class Manager : MonoBehaviour
         {
             NightObjects.SetActive(true);
             DayObjects.SetActive(false);
-            EnviromentAnim.SetBool("isNight", true);
+            EnvironmentAnim.SetBool("isNight", true);
         }
 
         if (isDay)
@@ -156,7 +156,7 @@ public class Manager : MonoBehaviour
         // Seconds only rise by 1, so 60 rolls over to 01:00 from 00:59.
         if(TimeSeconds >= 60)
         {
-            TimeMinutues += 1;
+            TimeMinutes += 1;
             TimeSeconds = 0;
         }
 
@@ -171,14 +171,14 @@ public class Manager : MonoBehaviour
             TimeSecondsString = TimeSeconds.ToString();
         }
 
-        if(TimeMinutues < 10)
+        if(TimeMinutes < 10)
         {
-            TimeMinutesString = "0" + TimeMinutues.ToString();
+            TimeMinutesString = "0" + TimeMinutes.ToString();
         }
 
         else
         {
-            TimeMinutesString = TimeMinutues.ToString();
+            TimeMinutesString = TimeMinutes.ToString();
         }
 
 

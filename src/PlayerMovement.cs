@@ -29,7 +29,7 @@ public class PlayerMovement : MonoBehaviour
     public bool HasWings;
     public bool Gravestone;
     public bool isDead;
-    private bool isRunningMoblie;
+    private bool isRunningMobile;
 
     public bool usingMobile;
 
@@ -38,18 +38,18 @@ public class PlayerMovement : MonoBehaviour
     private Animator Anim;
 
     private GameObject Manager;
-    private PauseMenu PauseMenuSciprt;
+    private PauseMenu PauseMenuScript;
 
     private float HorizontalValue;
 
     void Start()
     {
-        isRunningMoblie = false;
+        isRunningMobile = false;
 
         // Needs a scene object named "Manager" with a PauseMenu; otherwise the next line throws.
         Manager = GameObject.Find("Manager");
 
-        PauseMenuSciprt = Manager.GetComponent<PauseMenu>();
+        PauseMenuScript = Manager.GetComponent<PauseMenu>();
         Health = 100;
         isDead = false;
         Gravestone = false;
@@ -67,7 +67,7 @@ public class PlayerMovement : MonoBehaviour
     void Update()
     {
         // While paused, all input, movement and the death check are skipped.
-        if (PauseMenuSciprt.isPaused == false)
+        if (PauseMenuScript.isPaused == false)
         {
             if (HasWings == false && Gravestone == false && isDead == false)
             {
@@ -103,7 +103,7 @@ public class PlayerMovement : MonoBehaviour
                     || Input.GetKey(KeyCode.A) && Anim.GetBool("isCrouching") == false
                     || Input.GetKey(KeyCode.RightArrow) && Anim.GetBool("isCrouching") == false
                     || Input.GetKey(KeyCode.LeftArrow) && Anim.GetBool("isCrouching") == false
-                    || isRunningMoblie == true && Anim.GetBool("isCrouching") == false)
+                    || isRunningMobile == true && Anim.GetBool("isCrouching") == false)
                 {
                     if (Input.GetKeyDown(KeyCode.W) && isJumping == false || Input.GetKeyDown(KeyCode.Space) && isJumping == false)
                     {
@@ -146,7 +146,7 @@ public class PlayerMovement : MonoBehaviour
                 // On mobile, StartCrouch holds it until StopCrouch.
                 if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.LeftControl) || Input.GetKeyDown(KeyCode.C) || usingMobile && Anim.GetBool("isCrouching"))
                 {
-                    if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.A) || isRunningMoblie == true)
+                    if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.A) || isRunningMobile == true)
                     {
                         Anim.SetBool("CrouchWalk", true);
                     }
@@ -302,24 +302,24 @@ public class PlayerMovement : MonoBehaviour
     /// </summary>
     public void RunMobileRight()
     {
-        isRunningMoblie = true;
+        isRunningMobile = true;
         HorizontalValue = 1f;
     }
 
     public void StopRunMobileRight()
     {
-        isRunningMoblie = false;
+        isRunningMobile = false;
         HorizontalValue = 0;
     }
     public void RunMobileLeft()
     {
-        isRunningMoblie = true;
+        isRunningMobile = true;
         HorizontalValue = -1f;
     }
 
     public void StopRunMobileLeft()
     {
-        isRunningMoblie = false;
+        isRunningMobile = false;
         HorizontalValue = 0f;
     }
 
@@ -344,7 +344,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void Jumping()
     {
-        if (isJumping == false && isDead == false && Gravestone == false && PauseMenuSciprt.isPaused == false)
+        if (isJumping == false && isDead == false && Gravestone == false && PauseMenuScript.isPaused == false)
         {
             RB.AddForce(new Vector2(0, JumpSpeed), ForceMode2D.Impulse);
             Anim.SetBool("RunToJump", true);
