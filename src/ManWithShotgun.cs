@@ -64,7 +64,7 @@ public class ManWithShotgun : MonoBehaviour
             Speed = 1.13f;
         }
 
-        float Speed1 = Speed * Time.deltaTime;
+        float Step = Speed * Time.deltaTime;
 
         if (!PlayerScript.isDead && !isDead)
         {
@@ -76,13 +76,13 @@ public class ManWithShotgun : MonoBehaviour
 
                 if (!isFacingRight)
                 {
-                    transform.position = new Vector3(transform.position.x - Speed1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x - Step, transform.position.y, transform.position.z);
                     transform.localScale = new Vector3(-1f, 1f, 1f);
                 }
 
                 if (isFacingRight)
                 {
-                    transform.position = new Vector3(transform.position.x + Speed1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x + Step, transform.position.y, transform.position.z);
                     transform.localScale = new Vector3(1f, 1f, 1f);
                 }
             }
@@ -125,13 +125,13 @@ public class ManWithShotgun : MonoBehaviour
 
                 if (!isFacingRight)
                 {
-                    transform.position = new Vector3(transform.position.x - Speed1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x - Step, transform.position.y, transform.position.z);
                     transform.localScale = new Vector3(-1f, 1f, 1f);
                 }
 
                 if (isFacingRight)
                 {
-                    transform.position = new Vector3(transform.position.x + Speed1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x + Step, transform.position.y, transform.position.z);
                     transform.localScale = new Vector3(1f, 1f, 1f);
                 }
             }

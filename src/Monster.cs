@@ -15,7 +15,7 @@ public class Monster : MonoBehaviour
     public Transform LeftEdge;
     public float Health = 100;
     private float LastXPos;
-    private float CheckRate;
+    private float NextHitTime;
     private float DamageRate;
     private bool isWalking;
     private bool FacingRight;
@@ -126,12 +126,12 @@ public class Monster : MonoBehaviour
             }
         }
 
-        // CheckRate limits damage to one 25-point hit per 0.75 s. From 100 health that is four
+        // NextHitTime limits damage to one 25-point hit per 0.75 s. From 100 health that is four
         // hits, at least 2.25 s from first to last.
-        if (dis < MinDistanceFromPlayer && PlayerScript.isAttacking == true && HasDied == false && Time.time > CheckRate)
+        if (dis < MinDistanceFromPlayer && PlayerScript.isAttacking == true && HasDied == false && Time.time > NextHitTime)
         {
             Health = Health - 25;
-            CheckRate = Time.time + 0.75f;
+            NextHitTime = Time.time + 0.75f;
         }
 
         // The HasDied guard makes this block run once, so score is added only once per monster.
