@@ -26,7 +26,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L1_RunAtSpeedFiveAndFaceTheWay()
+    public void RunAtSpeedFiveAndFaceTheWay()
     {
         Run("D 60");
         Assert.Equal(5f, X, 3);
@@ -42,7 +42,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L2_JumpOnceUntilTheGroundIsReached()
+    public void JumpOnceUntilTheGroundIsReached()
     {
         Run("Space 1");
         Assert.True(VelocityY > 9f);
@@ -61,7 +61,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L3_CrouchAtSpeedTwo()
+    public void CrouchAtSpeedTwo()
     {
         Run("S,D 60");
         Assert.Equal(2f, X, 3);
@@ -81,7 +81,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L4_AttackLastsThreeQuartersOfASecond()
+    public void AttackLastsThreeQuartersOfASecond()
     {
         foreach (string attack in new[] { "Mouse0 1", "Q 1", "click Player Attack" })
         {
@@ -93,7 +93,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L5_GravestoneInTheGraveyardAndWingsInTheAir()
+    public void GravestoneInTheGraveyardAndWingsInTheAir()
     {
         WalkTo(4.5f);
         Run("E 1");
@@ -119,7 +119,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L6_CameraAndSunFollowThePlayer()
+    public void CameraAndSunFollowThePlayer()
     {
         Run("D 60", "Space 10");
         Vector3 camera = GameObject.Find("Camera").transform.position;
@@ -128,7 +128,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L7_ZombieClubHurtsAndAttacksKillIt()
+    public void ZombieClubHurtsAndAttacksKillIt()
     {
         Monster monster = Find<Monster>("Monster");
         DropStone(25.2f);
@@ -150,7 +150,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L8_ShotgunManShootsAndDiesOnlyToAnAttack()
+    public void ShotgunManShootsAndDiesOnlyToAnAttack()
     {
         Animator man = Find<Animator>("ManWithShotgun");
         Until(() => Shown("ExplinationMark"), "D");
@@ -166,7 +166,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L9_BatsFlyToRandomPointsAndBite()
+    public void BatsFlyToRandomPointsAndBite()
     {
         Transform point = GameObject.Find("BatPoint").transform;
         Transform flying = GameObject.Find("FlyingBatPoint").transform;
@@ -186,7 +186,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L10_SpikeHurtsAndHealthPackHeals()
+    public void SpikeHurtsAndHealthPackHeals()
     {
         DropStone(48);
         Run("- 2");
@@ -213,7 +213,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L11_KeyBoxOpensThenGivesTheKeyAndNightFalls()
+    public void KeyBoxOpensThenGivesTheKeyAndNightFalls()
     {
         TakeKey();
         Assert.False(Shown("Key"));
@@ -224,7 +224,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L12_GateOpensOnlyWithTheKeyAndWins()
+    public void GateOpensOnlyWithTheKeyAndWins()
     {
         WalkTo(59);
         Run("E 1");
@@ -249,7 +249,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L13_ScoreClockAndHighScoreKeptPerDifficulty()
+    public void ScoreClockAndHighScoreKeptPerDifficulty()
     {
         Run("- 61");
         Assert.Equal("Time Alive: 00:01", Label("TimeAlive"));
@@ -275,7 +275,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L14_DeathStopsThePlayThenRestartOrMenu()
+    public void DeathStopsThePlayThenRestartOrMenu()
     {
         WalkTo(35);
         Until(() => Player.isDead);
@@ -299,7 +299,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L15_PauseStopsInputAndSwitchesPanels()
+    public void PauseStopsInputAndSwitchesPanels()
     {
         WalkTo(36);
         Run("Escape 1");
@@ -333,7 +333,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L16_LevelTextShowsFromTheNextFrame()
+    public void LevelTextShowsFromTheNextFrame()
     {
         Assert.False(Shown("LevelText"));
         Run("click LevelTexts EnableObject");

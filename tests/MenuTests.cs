@@ -10,7 +10,7 @@ public class MenuTests : Play
     static readonly string[] Panels = { "MainButtons", "OptionsMenu", "CreditsMenu", "Controls", "PlaySelect" };
 
     [Fact]
-    public void M1_EachButtonShowsExactlyItsPanel()
+    public void EachButtonShowsExactlyItsPanel()
     {
         Assert.Equal(new[] { "MainButtons" }, ShownOf(Panels));
         foreach ((string button, string panel) in new[] { ("Options", "OptionsMenu"), ("Credits", "CreditsMenu"), ("Controls1", "Controls"), ("PlaySelect1", "PlaySelect") })
@@ -23,7 +23,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M2_EachDifficultyLoadsItsLevel()
+    public void EachDifficultyLoadsItsLevel()
     {
         foreach (string level in Scenes.Levels)
         {
@@ -37,7 +37,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M3_LinksGoToOpenURLAndQuitEndsTheProgram()
+    public void LinksGoToOpenURLAndQuitEndsTheProgram()
     {
         TextWriter console = Console.Out;
         StringWriter printed = new StringWriter();
@@ -58,7 +58,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M4_OptionsDriveTheVolumesAndCarryThemIntoTheNextScene()
+    public void OptionsDriveTheVolumesAndCarryThemIntoTheNextScene()
     {
         Run("click MainMenu Options", "set GameSounds value 0.5", "set MusicSlider value 0.25");
         Assert.Equal(0.5f, AudioListener.volume);
@@ -78,7 +78,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_OneMusicObjectOutlivesEveryLoad()
+    public void OneMusicObjectOutlivesEveryLoad()
     {
         GameObject music = GameObject.Find("Music");
         Run("click MainMenu Easy");
